@@ -1,0 +1,51 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+
+public class GameData : MonoBehaviour {
+    public static GameData instance;
+    public static PlayerContainer playerContainer;
+    public int id = -1;
+    public int category;
+    public int level;
+
+    // words[category][lesson, 0..5]: the six words of each lesson
+    public static string[][,] words = {
+        new string[,] { { "cat", "dog", "cow", "pig", "duck", "horse" }, { "sheep", "goat", "lion", "bear", "fox", "frog" } },
+        new string[,] { { "apple", "pear", "plum", "grape", "lemon", "peach" }, { "banana", "cherry", "mango", "melon", "orange", "kiwi" } }
+    };
+
+    public class Category {
+        [XmlAttribute] public int[] lesson; // the moves of each lesson
+    }
+
+    public class Player {
+        [XmlAttribute] public string Name;
+        public Category[] category;
+    }
+
+    public class PlayerContainer {
+        public List<Player> player = new List<Player>();
+
+        static string Path () {
+            return System.IO.Path.Combine(Application.persistentDataPath, "players.xml");
+        }
+
+        public static PlayerContainer Load () {
+            if (!File.Exists(Path())) return new PlayerContainer();
+            using (FileStream stream = File.OpenRead(Path()))
+                return (PlayerContainer)new XmlSerializer(typeof(PlayerContainer)).Deserialize(stream);
+        }
+
+        public void Save () {
+            using (FileStream stream = File.Create(Path()))
+                new XmlSerializer(typeof(PlayerContainer)).Serialize(stream, this);
+        }
+    }
+
+    void Awake () {
+        instance = this;
+        playerContainer = PlayerContainer.Load();
+    }
+}
