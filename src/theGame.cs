@@ -310,7 +310,7 @@ class Numbers
             if (!temp.Contains(result))
                 temp.Add(result);
             count++;
-        } while (count <= 10*max);
+        } while (temp.Count < max);
 
         return temp;
     }

@@ -78,6 +78,7 @@ public class GameTests {
         Scenes.TapCard(pairs[0][0]);
         Scenes.TapCard(pairs[0][1]);
         Scenes.Run(80);
+        Scenes.TapCard(pairs[0][0]);
         Scenes.TapCard(pairs[0][1]);
         Assert.True(Scenes.FaceUp(pairs[0][0]) && Scenes.FaceUp(pairs[0][1]));
         Assert.Equal((1, "Moves: 4"), (game.openPairs, game.countLabel.text));
