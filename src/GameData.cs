@@ -28,24 +28,20 @@ public class GameData : MonoBehaviour {
     public class PlayerContainer {
         public List<Player> player = new List<Player>();
 
-        static string Path () {
-            return System.IO.Path.Combine(Application.persistentDataPath, "players.xml");
-        }
-
-        public static PlayerContainer Load () {
-            if (!File.Exists(Path())) return new PlayerContainer();
-            using (FileStream stream = File.OpenRead(Path()))
-                return (PlayerContainer)new XmlSerializer(typeof(PlayerContainer)).Deserialize(stream);
-        }
-
         public void Save () {
-            using (FileStream stream = File.Create(Path()))
-                new XmlSerializer(typeof(PlayerContainer)).Serialize(stream, this);
+            using (FileStream stream = File.Create(file))
+                serializer.Serialize(stream, this);
         }
     }
 
+    static string file { get { return Path.Combine(Application.persistentDataPath, "players.xml"); } }
+    static XmlSerializer serializer = new XmlSerializer(typeof(PlayerContainer));
+
     void Awake () {
         instance = this;
-        playerContainer = PlayerContainer.Load();
+        playerContainer = new PlayerContainer();
+        if (File.Exists(file))
+            using (FileStream stream = File.OpenRead(file))
+                playerContainer = (PlayerContainer)serializer.Deserialize(stream);
     }
 }
