@@ -17,7 +17,7 @@ public class GameData : MonoBehaviour {
     };
 
     public class Category {
-        [XmlAttribute] public int[] lesson; // the moves of each lesson
+        [XmlAttribute] public int[] lesson; // the fewest moves of each lesson, 0 until it is won
     }
 
     public class Player {

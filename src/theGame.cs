@@ -123,8 +123,11 @@ public class theGame : MonoBehaviour {
                         Music.instance.audio.PlayOneShot(sounds[order]);
                 dontRepeat = false;
 				score = openedTimes;
-				GameData.playerContainer.player[GameData.instance.id].category[GameData.instance.category].lesson[GameData.instance.level] = openedTimes;
-				GameData.playerContainer.Save();
+				if (GameData.playerContainer.player[GameData.instance.id].category[GameData.instance.category].lesson[GameData.instance.level] == 0 || openedTimes < GameData.playerContainer.player[GameData.instance.id].category[GameData.instance.category].lesson[GameData.instance.level])
+				{
+					GameData.playerContainer.player[GameData.instance.id].category[GameData.instance.category].lesson[GameData.instance.level] = openedTimes;
+					GameData.playerContainer.Save();
+				}
 			}
         }
 
@@ -157,7 +160,7 @@ public class theGame : MonoBehaviour {
                         if (Music.playSFX)
                             Music.instance.audio.PlayOneShot(sounds[order]);
 						dontRepeat = false;
-						if (openedTimes > GameData.playerContainer.player[GameData.instance.id].category[GameData.instance.category].lesson[GameData.instance.level]) 
+						if (GameData.playerContainer.player[GameData.instance.id].category[GameData.instance.category].lesson[GameData.instance.level] == 0 || openedTimes < GameData.playerContainer.player[GameData.instance.id].category[GameData.instance.category].lesson[GameData.instance.level]) 
 						{
 							GameData.playerContainer.player[GameData.instance.id].category[GameData.instance.category].lesson[GameData.instance.level] = openedTimes;
 							GameData.playerContainer.Save();

@@ -85,23 +85,24 @@ public class GameTests {
     }
 
     [Theory]
-    [InlineData(0, "3 stars")]
-    [InlineData(4, "2 stars")]
-    [InlineData(12, "1 star")]
-    public void SixPairsOpenTheWinPanelWithTheirStarsAndSaveTheMoves (int misses, string stars) {
-        theGame game = BenStartsCategory2Lesson1();
+    [InlineData(0, "3 stars", 14, 12)]
+    [InlineData(4, "2 stars", 0, 20)]
+    [InlineData(12, "1 star", 20, 20)]
+    public void SixPairsOpenTheWinPanelWithTheirStarsAndKeepTheFewestMoves (int misses, string stars, int stored, int saved) {
+        theGame game = BenStartsCategory2Lesson1(stored);
         Play(misses);
         Assert.False(game.winPanel.activeSelf);
         Scenes.Run(80);
         Assert.True(game.winPanel.activeSelf);
         Assert.Equal(("" + (12 + 2 * misses), stars), (game.movesLabel.text, game.starObject.sprite.name));
-        Assert.Equal(12 + 2 * misses, StoredAfterReload());
+        Assert.Equal(saved, StoredAfterReload());
     }
 
     [Theory]
     [InlineData(0, 12)]
-    [InlineData(14, 14)]
-    public void ATapDuringTheLastZoomEndsTheLessonAndSavesOnlyMoreMoves (int stored, int saved) {
+    [InlineData(14, 12)]
+    [InlineData(10, 10)]
+    public void ATapDuringTheLastZoomEndsTheLessonAndKeepsTheFewestMoves (int stored, int saved) {
         theGame game = BenStartsCategory2Lesson1(stored);
         Play(0);
         Scenes.TapCard(0);
