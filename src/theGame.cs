@@ -77,21 +77,21 @@ public class theGame : MonoBehaviour {
         {
             for (int k = 0; k < 6; k++)
             {
-        	    clips[k] = (AudioClip)Resources.Load ("Category" + (GameData.instance.category + 1) + "/Sounds/l" + (GameData.instance.level + 1) + "" +(k+1) );
+        	    clips[k] = (AudioClip)Resources.Load ("Category" + (GameData.instance.category + 1) + "/Sounds/l" + (GameData.instance.level + 1) +(k+1) );
 		    }
         }
         foreach (int a in array)
         {
             photoId[++i] = a;
-            texts[a - 1].text = GameData.words[GameData.instance.category][GameData.instance.level + 1-1,j-1];
+            texts[a - 1].text = GameData.words[GameData.instance.category][GameData.instance.level,j-1];
 
             myObj = GameObject.Find("Object/MyObj/Quad" + a);
-            myObj.gameObject.renderer.material.mainTexture = (Texture2D)Resources.Load("Category" + (GameData.instance.category + 1) + "/Images/l" + (GameData.instance.level + 1) + "" + j);
+            myObj.gameObject.renderer.material.mainTexture = (Texture2D)Resources.Load("Category" + (GameData.instance.category + 1) + "/Images/l" + (GameData.instance.level + 1) + j);
 
 			myObj.transform.parent.parent.gameObject.tag = "" + j;
             if (g == true) j++;
             g = (g == true) ? false : true;
-        };
+        }
     }
 	
 	// Update is called once per frame
@@ -189,8 +189,8 @@ public class theGame : MonoBehaviour {
         }
         else if (ifRotate) {
             count++;
-            if (count != 2) { tempObj = obj; tempObj2 = obj2; };
-            t = 0;;
+            if (count != 2) { tempObj = obj; tempObj2 = obj2; }
+            t = 0;
             ifRotate = false;
             if (count == 2) //pressed second time
             {
