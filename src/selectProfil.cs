@@ -15,7 +15,7 @@ public class selectProfil : MonoBehaviour {
 
 	void Start () {
 
-        if (((float)Screen.width / (float)Screen.height) < 1.35f)
+        if (((float)Screen.width / Screen.height) < 1.35f)
         {
             camera.orthographicSize = 6f;
             camera2.orthographicSize = 6f;

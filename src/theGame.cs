@@ -52,7 +52,7 @@ public class theGame : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        if (((float)Screen.width / (float) Screen.height) < 1.35f)
+        if (((float)Screen.width / Screen.height) < 1.35f)
         {
             camera1.orthographicSize = 6f;
             camera2.orthographicSize = 6f;
@@ -86,7 +86,7 @@ public class theGame : MonoBehaviour {
             texts[a - 1].text = GameData.words[GameData.instance.category][GameData.instance.level,j-1];
 
             myObj = GameObject.Find("Object/MyObj/Quad" + a);
-            myObj.gameObject.renderer.material.mainTexture = (Texture2D)Resources.Load("Category" + (GameData.instance.category + 1) + "/Images/l" + (GameData.instance.level + 1) + j);
+            myObj.renderer.material.mainTexture = (Texture2D)Resources.Load("Category" + (GameData.instance.category + 1) + "/Images/l" + (GameData.instance.level + 1) + j);
 
 			myObj.transform.parent.parent.gameObject.tag = "" + j;
             if (g == true) j++;
@@ -305,14 +305,12 @@ class Numbers
         temp.Add(result);
 
         // Add the remainder until the ArrayList is full
-        int count = 0;
         do
         {
             result = random.Next(1, max+1);
 
             if (!temp.Contains(result))
                 temp.Add(result);
-            count++;
         } while (temp.Count < max);
 
         return temp;

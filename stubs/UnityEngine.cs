@@ -39,7 +39,6 @@ public class GameObject : Object {
         scene.Add(this);
     }
 
-    public GameObject gameObject { get { return this; } }
     public Transform transform { get { return GetComponent<Transform>(); } }
     public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
