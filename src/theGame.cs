@@ -6,7 +6,7 @@ public class theGame : MonoBehaviour {
     public static int score;
     private bool ifRotate;
     private bool close;
-    private GameObject obj,tempObj,obj2,tempObj2;
+    private GameObject obj,firstObj,obj2,firstObj2;
 	private float t;
 	private int tempY,tempZ;
     public AudioClip[] sounds;
@@ -28,7 +28,7 @@ public class theGame : MonoBehaviour {
     public UILabel nameLabel;
     public UILabel timeLabel;
     public UILabel movesLabel;
-    private float totalTime1,totalTime2;
+    private float totalTime,timeAtLastPair;
     public Sprite oneStar,twoStar,threeStar;
     public SpriteRenderer starObject;
     private bool changeBar;
@@ -71,7 +71,7 @@ public class theGame : MonoBehaviour {
         ArrayList array = randomPhoto.RandomNumbers(12);
 
         int j = 1,i=0;
-        bool g = false;
+        bool secondOfPair = false;
         levelLabel.text = "Lesson " + (GameData.instance.level + 1);
         if (Music.playSFX)
         {
@@ -89,8 +89,8 @@ public class theGame : MonoBehaviour {
             myObj.renderer.material.mainTexture = (Texture2D)Resources.Load("Category" + (GameData.instance.category + 1) + "/Images/l" + (GameData.instance.level + 1) + j);
 
 			myObj.transform.parent.parent.gameObject.tag = "" + j;
-            if (g == true) j++;
-            g = (g == true) ? false : true;
+            if (secondOfPair) j++;
+            secondOfPair = !secondOfPair;
         }
     }
 	
@@ -109,7 +109,7 @@ public class theGame : MonoBehaviour {
 			if (openPairs == 6 && dontRepeat) 
 			{
 				movesLabel.text=""+openedTimes;
-				timeLabel.text=""+(int)totalTime2+ " s";
+				timeLabel.text=""+(int)timeAtLastPair+ " s";
                 if (openedTimes < 20)
                     starObject.sprite = threeStar;
                 else if (openedTimes < 35) starObject.sprite = twoStar;
@@ -147,7 +147,7 @@ public class theGame : MonoBehaviour {
                     if (openPairs == 6 && dontRepeat)
                     {
                         movesLabel.text = "" + openedTimes;
-                        timeLabel.text = "" + (int)totalTime2 + " s";
+                        timeLabel.text = "" + (int)timeAtLastPair + " s";
                         if (openedTimes < 20)
                             starObject.sprite = threeStar;
                         else if (openedTimes < 35) starObject.sprite = twoStar;
@@ -180,7 +180,7 @@ public class theGame : MonoBehaviour {
 
     void FixedUpdate()
     {
-        totalTime1 += Time.fixedDeltaTime;
+        totalTime += Time.fixedDeltaTime;
         if (t < 15 && ifRotate)
         {
             t++;
@@ -189,7 +189,7 @@ public class theGame : MonoBehaviour {
         }
         else if (ifRotate) {
             count++;
-            if (count != 2) { tempObj = obj; tempObj2 = obj2; }
+            if (count != 2) { firstObj = obj; firstObj2 = obj2; }
             t = 0;
             ifRotate = false;
             if (count == 2) //pressed second time
@@ -201,19 +201,19 @@ public class theGame : MonoBehaviour {
         }
         if (t < 15 && close)
         {
-            if(obj.tag == tempObj.tag)
+            if(obj.tag == firstObj.tag)
             {
                 zoomIm = (GameObject)Instantiate(obj);
                 zoomIm.transform.position = new Vector3(0, 0, -2f);
                 zoomIm.transform.localScale = new Vector3(5f, 5f, 1);
                 obj.transform.localScale = new Vector3(2.9f, 2.9f, 1);
-                tempObj.transform.localScale = new Vector3(2.9f, 2.9f, 1);
+                firstObj.transform.localScale = new Vector3(2.9f, 2.9f, 1);
                 
                 close = false;
                 t = 0; count = 0;
                 wait = 0;
                 obj.layer = 2;
-                tempObj.layer = 2;
+                firstObj.layer = 2;
                 obj = null;
                 
                 zoom = true;
@@ -229,8 +229,8 @@ public class theGame : MonoBehaviour {
             t++;
             obj2.transform.Rotate(0, 12, 0);
             obj.transform.Rotate(0, 0, 12);
-            tempObj2.transform.Rotate(0, 12, 0);
-            tempObj.transform.Rotate(0, 0, 12);
+            firstObj2.transform.Rotate(0, 12, 0);
+            firstObj.transform.Rotate(0, 0, 12);
 
             if (t == 15)
             {
@@ -243,7 +243,7 @@ public class theGame : MonoBehaviour {
         }
         if (changeBar)
         {
-            totalTime2 = totalTime1;
+            timeAtLastPair = totalTime;
             barTime += Time.deltaTime;
             progressBar.renderer.material.mainTextureOffset = new Vector2(progressBar.renderer.material.mainTextureOffset.x-Time.deltaTime*2/6f,0);
             if (barTime > 0.5f)
